@@ -1,0 +1,56 @@
+global using System;
+global using System.Collections.Generic;
+global using System.ComponentModel.DataAnnotations;
+global using System.Diagnostics.CodeAnalysis;
+global using System.IO;
+global using System.Linq;
+global using System.Threading.Tasks;
+global using Microsoft.AspNetCore.DataProtection;
+global using Microsoft.Extensions.Logging;
+global using Microsoft.Extensions.DependencyInjection;
+global using ValvoVex;
+global using ValvoVex.Diagnostics;
+global using ValvoVex.Extensions;
+global using ValvoVex.IO;
+global using ValvoVex.Runtime.System;
+global using ValvoVex.Utilities;
+global using ValvoVex.Security;
+global using ValvoVex.Variables.Contract;
+global using ValvoVex.Variables.Data;
+global using ValvoVex.Variables.Data.Configuration;
+global using ValvoVex.Variables.Dto.Variables;
+global using ValvoVex.Variables.Enums;
+global using ValvoVex.Variables.UseCases;
+global using ValvoVex.Variables.Utility;
+global using ValvoVex.Variables.Utility.CredentialManagerHelpers;
+global using ValvoVex.Variables.Utility.EmbeddedResources;
+global using ValvoVex.Variables.Utility.Extensions;
+global using ValvoVex.Variables.Utility.IO;
+global using ValvoVex.Variables.Utility.Json;
+global using Newtonsoft.Json.Converters;
+global using System.ComponentModel.DataAnnotations.Schema;
+global using Newtonsoft.Json;
+using Microsoft.AspNetCore.DataProtection;
+
+namespace ValvoVex.Variables.Dto.Secrets;
+
+/// <summary>
+/// These global usings apply to every file in the project, not just this one.
+/// </summary>
+public record AddSecretRequest : ISecretAddable
+{
+    /// <summary>
+    /// The star allows an empty Name to pass this check; spaces, punctuation and non-ASCII letters
+    /// are rejected.
+    /// </summary>
+    [RegularExpression("^[a-zA-Z0-9]*$", ErrorMessage = "Only alphanumeric characters are allowed.")]
+    public required string Name { get; set; }
+
+    /// <summary>
+    /// Serialises Type as its enum name, so renaming a SecretType member changes the JSON contract.
+    /// </summary>
+    [JsonConverter(typeof(StringEnumConverter))]
+    public SecretType Type { get; set; }
+
+    public string? Description { get; set; }
+}
