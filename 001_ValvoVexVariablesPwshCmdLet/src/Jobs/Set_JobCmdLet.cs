@@ -30,7 +30,7 @@ namespace ValvoVex.Variables.Pwsh.CmdLet.Jobs
             // request type defaults to.
             if (ResetJobAction)
             {
-                start.JobAction = JobAction.Idle;
+                start.JobAction = JobAction.None;
             }
 
             return start;

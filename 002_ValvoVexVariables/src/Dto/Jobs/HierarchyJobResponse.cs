@@ -1,10 +1,11 @@
-using ValvoVex.Variables.Logic;
+using VersionConverter = ValvoVex.Variables.Logic.VersionConverter;
 using System;
 
 namespace ValvoVex.Variables.Dto.Jobs
 {
   public record HierarchyJobResponse : HierarchyJobRequest
   {
+    public int? Id => JobId;
     public string? ComputerName { get; set; }
     public string? PackageName { get; set; }
     public int? PackageVersionMajor { get; set; }

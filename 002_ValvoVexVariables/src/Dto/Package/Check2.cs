@@ -1,6 +1,6 @@
 using ValvoVex.Variables.Contract;
 using ValvoVex.Variables.Enums;
-using ValvoVex.Variables.Logic;
+using VersionConverter = ValvoVex.Variables.Logic.VersionConverter;
 
 namespace ValvoVex.Variables.Dto.Package;
 

@@ -35,7 +35,7 @@ public record StageView
 /// <summary>
 /// Rich representation of a Variable including all Assignment and Level data for the node.
 /// </summary>
-public record VariableView : IVariableAssignment
+public record VariableView : IVariableAssignment, IEntity
 {
     /// <summary>
     /// The direct parent of this assignment (the assignment one level up).
