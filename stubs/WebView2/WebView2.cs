@@ -40,12 +40,14 @@ namespace Microsoft.Web.WebView2.Core
 
 namespace Microsoft.Web.WebView2.WinForms
 {
-    public class WebView2 : Control
+    public class WebView2 : TextBox
     {
-        readonly TextBox _text = new() { Multiline = true, ReadOnly = true, Dock = DockStyle.Fill, BorderStyle = BorderStyle.None };
         Uri? _source;
 
-        public WebView2() => Controls.Add(_text);
+        public WebView2()
+        {
+            Multiline = true; ReadOnly = true; BorderStyle = BorderStyle.None; BackColor = System.Drawing.Color.White;
+        }
 
         public CoreWebView2 CoreWebView2 { get; private set; } = null!;
 
@@ -68,9 +70,9 @@ namespace Microsoft.Web.WebView2.WinForms
                 using var http = new HttpClient();
                 var html = await http.GetStringAsync(uri);
                 var text = Regex.Replace(Regex.Replace(html, "<(script|style)[^>]*>.*?</\\1>|<[^>]+>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase), "[ \\t]*\\n\\s*", "\r\n");
-                _text.Text = WebUtility.HtmlDecode(text).Trim();
+                Text = WebUtility.HtmlDecode(text).Trim();
             }
-            catch (Exception e) { _text.Text = e.Message; }
+            catch (Exception e) { Text = e.Message; }
         }
     }
 }
