@@ -13,8 +13,12 @@ namespace Microsoft.Web.WebView2.Core
 {
     public sealed class CoreWebView2Environment
     {
-        public static Task<CoreWebView2Environment> CreateAsync(string? browserExecutableFolder, string? userDataFolder) =>
-            Task.FromResult(new CoreWebView2Environment());
+        // Completes later, as the real one does once its browser process has started.
+        public static async Task<CoreWebView2Environment> CreateAsync(string? browserExecutableFolder, string? userDataFolder)
+        {
+            await Task.Yield();
+            return new CoreWebView2Environment();
+        }
     }
 
     public sealed class CoreWebView2Settings
