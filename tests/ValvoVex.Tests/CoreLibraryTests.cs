@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using Microsoft.AspNetCore.Components;
 using ValvoVex.Extensions;
@@ -60,12 +59,8 @@ public class CoreLibraryTests
     /// </summary>
     static (HttpListener Listener, string BaseUri) Listen()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
         var listener = new HttpListener();
-        var baseUri = $"http://127.0.0.1:{port}/";
+        var baseUri = Paths.FreeLocalUrl() + "/";
         listener.Prefixes.Add(baseUri);
         listener.Start();
         _ = Task.Run(async () =>

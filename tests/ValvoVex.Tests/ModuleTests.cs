@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Diagnostics;
 using System.Management.Automation;
-using System.Net;
-using System.Net.Sockets;
 using ValvoVex.Variables.Dto.Deployment.http;
 using ValvoVex.Variables.Dto.Hierarchy;
 using ValvoVex.Variables.Dto.Jobs;
@@ -22,10 +20,7 @@ public sealed class ServerFixture : IDisposable
 
     public ServerFixture()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        Url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}";
-        probe.Stop();
+        Url = Paths.FreeLocalUrl();
         _server = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { Paths.Server, "--urls", Url }, RedirectStandardOutput = true })!;
         var ready = Task.Run(() => { while (_server.StandardOutput.ReadLine() is { } line) if (line.Contains("Now listening on")) return true; return false; });
         if (!ready.Wait(TimeSpan.FromSeconds(60)) || !ready.Result) throw new InvalidOperationException("The stand-in server did not start.");
