@@ -55,7 +55,8 @@ public class CoreLibraryTests
     record Item(string Name, int Count);
 
     /// <summary>
-    /// A local HTTP server on 127.0.0.1 that answers each request with its method, path, content type and body.
+    /// A local HTTP server on 127.0.0.1 that answers each request with its method, path, content type and body
+    /// (/api/missing: 404 with text, /api/empty: 200 with no body).
     /// </summary>
     static (HttpListener Listener, string BaseUri) Listen()
     {
@@ -72,6 +73,8 @@ public class CoreLibraryTests
                 var path = context.Request.Url!.AbsolutePath;
                 var answer = path == "/api/missing"
                     ? "nothing here"
+                    : path == "/api/empty"
+                    ? ""
                     : System.Text.Json.JsonSerializer.Serialize(new Item($"{context.Request.HttpMethod} {path} {context.Request.ContentType?.Split(';')[0]} {body}".Trim(), body.Length));
                 context.Response.StatusCode = path == "/api/missing" ? 404 : 200;
                 var bytes = Encoding.UTF8.GetBytes(answer);
@@ -101,6 +104,7 @@ public class CoreLibraryTests
         Assert.Contains("hello", multipart.Name);
         Assert.Contains("name=bytes; filename=file", multipart.Name);
         Assert.Contains("AB", multipart.Name);
+        await api.PostFormDataAsync("api/empty", new() { ["text"] = "hello" });
     }
 
     [Fact]
@@ -120,6 +124,7 @@ public class CoreLibraryTests
         Assert.False((await api.PostFormSafeAsync<Item>("api/missing", new())).IsSuccess);
         await Assert.ThrowsAsync<HttpRequestException>(() => api.GetAsync<Item>("api/missing"));
         await Assert.ThrowsAsync<HttpRequestException>(() => api.DeleteAsync("api/missing"));
+        await Assert.ThrowsAsync<HttpRequestException>(() => api.PostFormDataAsync("api/missing", new()));
 
         listener.Stop();
         var down = await api.GetSafeAsync<Item>("api/items");

@@ -27,9 +27,8 @@ namespace ValvoVex.Variables.Pwsh.CmdLet.Client
 				_response.EnsureSuccessStatusCode();
 
 				var _json = _response.Content.ReadAsStringAsync().Result;
-				// First() throws on an empty array, while a JSON null makes the result null and
-				// nothing is written.
-				var _result = JsonConvert.DeserializeObject<AddHierarchyResponse[]>(_json)?.First();
+				// An empty array or a JSON null makes the result null, and nothing is written.
+				var _result = JsonConvert.DeserializeObject<AddHierarchyResponse[]>(_json)?.FirstOrDefault();
 
 				if (_result is not null)
 				{

@@ -29,11 +29,10 @@ namespace ValvoVex.Variables.Pwsh.CmdLet.Jobs
         public int PackageId { get; set; }
 
         /// <summary>
-        /// Positive here, whereas New-MvClientJob accepts revision 0, so a job created at revision
-        /// 0 cannot be removed by package.
+        /// Revision 0 is accepted, as New-MvClientJob accepts it.
         /// </summary>
         [Parameter(Position = 2, Mandatory = true, ParameterSetName = PACKAGE, ValueFromPipeline = false, ValueFromPipelineByPropertyName = true)]
-        [ValidateRange(ValidateRangeKind.Positive)]
+        [ValidateRange(ValidateRangeKind.NonNegative)]
         public int Revision { get; set; }
 
         protected override void ProcessRecord()

@@ -17,7 +17,7 @@ public static class UserInfoProvider
     {
         if (OperatingSystem.IsWindows())
         {
-            var windowsIdentity = WindowsIdentity.GetCurrent();
+            using var windowsIdentity = WindowsIdentity.GetCurrent();
             var nameParts = windowsIdentity.Name.Split('\\');
             var domain = nameParts[0];
 

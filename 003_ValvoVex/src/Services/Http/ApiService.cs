@@ -193,9 +193,14 @@ public class ApiService
         Dictionary<string, object> formData,
         CancellationToken cancellationToken = default)
     {
-        // Reads the response as JSON into object, so a success reply with an empty or non-JSON
-        // body throws here.
-        await PostFormDataAsync<object>(endpoint, formData, cancellationToken);
+        // Only the status counts here: a success reply with an empty or non-JSON body is no error.
+        try
+        {
+            await PostFormDataAsync<object>(endpoint, formData, cancellationToken);
+        }
+        catch (System.Text.Json.JsonException)
+        {
+        }
     }
     #endregion
 
