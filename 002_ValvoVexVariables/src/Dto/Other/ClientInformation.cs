@@ -1,8 +1,5 @@
-using System.ComponentModel;
 using System.Net;
 using System.Security;
-using ValvoVex.Contract;
-using Newtonsoft.Json;
 
 namespace ValvoVex.Variables.Dto.Other;
 
@@ -54,59 +51,4 @@ public class ClientInformation : IClientInformation, IEquatable<ClientInformatio
     {
         return !(left == right);
     }
-}
-
-public class ConnectionInfo
-{
-    [DisplayName("Ip Address")]
-    public string? IpAddress { get; set; }
-
-    [DisplayName("Last Access")]
-    public string LastAccess { get; init; } = DateTime.UtcNow.ToString();
-}
-
-public class ConfigurationItem : IEditableKeyValuePair<string, string>
-{
-    public string Key { get; set; } = string.Empty;
-
-    public string Value { get; set; } = string.Empty;
-
-    public override string ToString()
-    {
-        return Key;
-    }
-
-    public static List<ConfigurationItem> FromString(string configurationstring)
-    {
-        // Blank input, malformed JSON or a JSON null all yield an empty list instead of throwing;
-        // other exception types are not caught.
-        if (!string.IsNullOrWhiteSpace(configurationstring))
-        {
-            try
-            {
-                return JsonConvert.DeserializeObject<List<ConfigurationItem>>(configurationstring) ?? new List<ConfigurationItem>();
-            }
-            catch (JsonException)
-            {
-            }
-        }
-        return new List<ConfigurationItem>();
-    }
-
-    /// <summary>
-    /// Produces the JSON list form that FromString reads back.
-    /// </summary>
-    public static string ToString(List<ConfigurationItem> items)
-    {
-        return JsonConvert.SerializeObject(items);
-    }
-}
-
-public class UserInformation
-{
-    public string? UserName { get; set; }
-    public string? UserDomain { get; set; }
-    public string? UserUuid { get; set; }
-    public string? UserHash { get; set; }
-    public int? Id { get; set; }
 }
