@@ -1,0 +1,19 @@
+// These global usings apply to every file in the project.
+global using System;
+global using System.Collections.Generic;
+global using System.ComponentModel.DataAnnotations;
+global using System.Diagnostics.CodeAnalysis;
+global using System.IO;
+global using System.Linq;
+global using System.Threading.Tasks;
+global using Microsoft.AspNetCore.DataProtection;
+global using Microsoft.Extensions.Logging;
+global using Microsoft.Extensions.DependencyInjection;
+global using ValvoVex;
+global using ValvoVex.Extensions;
+global using ValvoVex.Variables.Contract;
+global using ValvoVex.Variables.Dto.Variables;
+global using ValvoVex.Variables.Enums;
+global using Newtonsoft.Json.Converters;
+global using System.ComponentModel.DataAnnotations.Schema;
+global using Newtonsoft.Json;
