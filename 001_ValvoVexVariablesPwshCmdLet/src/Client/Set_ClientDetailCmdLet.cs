@@ -40,7 +40,8 @@ namespace ValvoVex.Variables.Pwsh.CmdLet.Client
         protected override void BeginProcessing()
         {
             // Clear is applied once to the whole batch, before any details are added.
-            base.BeginProcessing(); if (Clear)
+            base.BeginProcessing();
+            if (Clear)
             {
                 body.clear = true;
             }
@@ -77,12 +78,12 @@ namespace ValvoVex.Variables.Pwsh.CmdLet.Client
             using var _response = _httpClient.PostAsJsonAsync(_url, body).Result;
             // The body is read before the status check so the server's error text can be attached
             // to the exception.
-            var _jsonError = _response.Content.ReadAsStringAsync().Result;
+            var _json = _response.Content.ReadAsStringAsync().Result;
 
             try
             {
                 _response.EnsureSuccessStatusCode();
-                var _result = JsonConvert.DeserializeObject<AddHierarchyResponse>(_jsonError);
+                var _result = JsonConvert.DeserializeObject<AddHierarchyResponse>(_json);
 
                 WriteObject(_result?.Details, true);
             }
@@ -90,7 +91,7 @@ namespace ValvoVex.Variables.Pwsh.CmdLet.Client
             {
                 // The response body becomes the exception message, with the original failure kept
                 // as the inner exception.
-                throw new Exception(_jsonError, ex);
+                throw new Exception(_json, ex);
             }
         }
     }

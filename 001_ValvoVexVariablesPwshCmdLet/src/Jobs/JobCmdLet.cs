@@ -56,14 +56,13 @@ namespace ValvoVex.Variables.Pwsh.CmdLet.Jobs
             {
                 var _url = $"{_baseUrl}/api/jobs/client";
 
-                var _define = CreateRequest();
-                using var _response = _httpClient.PostAsJsonAsync(_url, _define).Result;
+                var _request = CreateRequest();
+                using var _response = _httpClient.PostAsJsonAsync(_url, _request).Result;
                 // The body is read before the status check so it is still available afterwards; a
                 // failed status throws before any deserialization.
-                var x = _response.Content.ReadAsStringAsync().Result;
+                var _json = _response.Content.ReadAsStringAsync().Result;
                 _response.EnsureSuccessStatusCode();
 
-                var _json = x;
                 var _result = JsonConvert.DeserializeObject<HierarchyJobResponse>(_json);
                 WriteObject(_result);
             });

@@ -22,18 +22,18 @@ namespace ValvoVex.Variables.Pwsh.CmdLet.Jobs
 
         protected override HierarchyJobRequest CreateRequest()
         {
-            var start = base.CreateRequest();
+            var _request = base.CreateRequest();
             // Setting JobId is what separates this update from a create on the shared endpoint.
-            start.JobId = JobId;
+            _request.JobId = JobId;
 
             // JobAction is set only when the switch is present; otherwise it keeps whatever the
             // request type defaults to.
             if (ResetJobAction)
             {
-                start.JobAction = JobAction.None;
+                _request.JobAction = JobAction.None;
             }
 
-            return start;
+            return _request;
         }
     }
 }
