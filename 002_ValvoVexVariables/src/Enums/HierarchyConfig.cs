@@ -357,11 +357,10 @@ public static class HierarchyConfig
     public static HierarchyType[] GetTypesCanBeAclMember()
     { 
         // With the data above this gives Any and Group and User.
-        var types = Data.Values
+        return Data.Values
             .Where(x => x.CanBeAclMember)
             .Select(x => x.Type)
             .ToArray();
-        return types;
     }
 
     /// <summary>
@@ -387,7 +386,7 @@ public static class HierarchyConfig
     /// <summary>
     /// Every configured type except the placeholders undefined and Any.
     /// </summary>
-    public static HierarchyType[] GetTypesAny() => Data.Values.Select(x => x.Type).ToList()
+    public static HierarchyType[] GetTypesAny() => Data.Values.Select(x => x.Type)
         .Except([HierarchyType.undefined, HierarchyType.Any]).ToArray();
     
     public static HierarchyType[] GetTypesCanHaveChildren() =>

@@ -8,17 +8,17 @@ namespace ValvoVex.Variables.Logic
     /// </summary>
     public sealed class StageNavigator
     {
-        private IReadOnlyDictionary<int, string> StageEnum;
+        private readonly IReadOnlyDictionary<int, string> _stageNames;
         private readonly int[] _stages;
 
         public const int MinStage = -100000000;
 
         public StageNavigator(IReadOnlyDictionary<int, string> stageDictionary)
         {
-            this.StageEnum = stageDictionary;
+            _stageNames = stageDictionary;
             // MinStage is appended and duplicates dropped so the sorted array is never empty, even
             // for an empty dictionary.
-            _stages = this.StageEnum.Keys
+            _stages = _stageNames.Keys
                 .Append(MinStage)
                 .Distinct()
                 .OrderBy(s => s)
@@ -52,7 +52,7 @@ namespace ValvoVex.Variables.Logic
         {
             // A null stage means the item was never released.
             if (!stage.HasValue) return "Not Released";
-            return StageEnum.TryGetValue(stage.Value, out var name) ? name : "Unknown Stage";
+            return _stageNames.TryGetValue(stage.Value, out var name) ? name : "Unknown Stage";
         }
 
         public int GetMaxStageInt()
@@ -89,7 +89,7 @@ namespace ValvoVex.Variables.Logic
         public Dictionary<int, string> GetStages()
         {
             // Negative keys are left out, so internal stages like MinStage or -1 are not listed.
-            return this.StageEnum
+            return _stageNames
                 .Where(kv => kv.Key > -1)
                 .ToDictionary(kv => kv.Key, kv => kv.Value);
         }
