@@ -75,9 +75,9 @@ sealed class Service : IDisposable
         // Kill(true) ends the whole process tree; net48 has only Kill(), which ends the helper
         // alone. The helper may exit between the check and the kill, so errors are ignored.
 #if NET
-        try { var p = _proc; if (p != null && !p.HasExited) _proc!.Kill(true); } catch { }
+        try { var p = _proc; if (p != null && !p.HasExited) p.Kill(true); } catch { }
 #else
-        try { var p = _proc; if (p != null && !p.HasExited) _proc!.Kill(); } catch { }
+        try { var p = _proc; if (p != null && !p.HasExited) p.Kill(); } catch { }
 #endif
         _proc?.Dispose();
     }
