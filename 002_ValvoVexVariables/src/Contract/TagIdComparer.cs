@@ -9,8 +9,7 @@ public sealed class TagIdComparer : IEqualityComparer<ITag>
     /// </summary>
     public bool Equals(ITag? x, ITag? y) => x?.Id == y?.Id;
     /// <summary>
-    /// Throws on a tag with a null Id, although Equals accepts such tags; set operations need every
-    /// tag to carry an Id.
+    /// A null Id hashes to 0, so the tags that Equals counts as equal share a hash.
     /// </summary>
-    public int GetHashCode(ITag obj) => obj.Id!.GetHashCode();
+    public int GetHashCode(ITag obj) => obj.Id.GetHashCode();
 }

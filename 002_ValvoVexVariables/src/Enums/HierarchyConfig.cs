@@ -393,8 +393,8 @@ public static class HierarchyConfig
         Data.Values.Where(x => x.AllowedNodes.Length > 0).Select(x => x.Type).ToArray();
     
     /// <summary>
-    /// For Move the NodeMoveTargets list is used, which no type sets here, so every Move result is
-    /// empty; Delete and Edit never have targets.
+    /// For Move the NodeMoveTargets list is used: the types whose AllowedNodes hold this type;
+    /// Delete and Edit never have targets.
     /// </summary>
     public static HierarchyType[] GetAllowedTypes(this HierarchyType hierarchyType, ActionType actionType) =>
         actionType switch
